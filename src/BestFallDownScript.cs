@@ -257,11 +257,8 @@ public class BestFallDownScript : MonoBehaviour {
 				}
 				
 				crystalFallPositions[count] = randomCrystalFallPosition;//add to array
+				lastPosition2 = lastPosition;//the one before it, also across batches
 				lastPosition = randomCrystalFallPosition;//record last position in variable
-				
-				if(count != 0){
-					lastPosition2 = crystalFallPositions[count-1];
-				}
 				
 				//create a snow cone at random position
 				//any cone that does not fit on the planet will just bounce away
