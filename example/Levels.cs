@@ -57,6 +57,7 @@ public static class Levels
 		game.dynoExploson = new AudioClip("dynoExplosion");
 		Transform splat = Effect("splat"), explosion = Effect("explosion"), poof = Effect("poof");
 		game.dynoExplosion = explosion;
+		game.smokeTrail = Effect("smokeTrail");
 		game.iceCrystalsClone = new Transform[3];
 		for (int i = 0; i < 3; i++)
 		{

@@ -159,7 +159,9 @@ public class GameTests : Session
 		coinCollisionScript.coinCount = 2;
 		Do("level 2", "wait 2", "hit crystals Player", "wait 3.1", "tap Submit", "tap leaderboard");
 		Assert.Equal(2, Count(Said(), "leaderboard 6799: " + Game.points));
-		Do("tap Restart", "wait 1");
+		Do("tap Restart");
+		Assert.Equal("SCORE: 0", Shown("score"));
+		Do("wait 1");
 		Assert.True(BestFallDownScript.alive);
 		Assert.Equal(2, PlayerPrefs.GetInt("played"));
 		Assert.Equal(-8.683956f, At("penguin").y);
