@@ -306,7 +306,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && Runs(b)))
 				Call(behaviour, "Update", null);
 			foreach (Routine routine in routines.ToList())
-				if (routines.Contains(routine) && Runs(routine.owner) && routine.resumeAt <= Time.time + frameTime / 2)
+				if (Runs(routine.owner) && routine.resumeAt <= Time.time + frameTime / 2)
 					Step(routine);
 			foreach (GameObject go in doomed.Where(d => d.Value <= Time.time + frameTime / 2).Select(d => d.Key).ToList())
 				TakeOut(go);
