@@ -34,6 +34,8 @@ public class buttonScript : MonoBehaviour {
 	private bool sb;
 	private bool db;
 	private bool fps;
+	private bool yb;
+	private bool scrollDown;
 	
 	public void On_SimpleTap (Gesture gesture)
 	{
@@ -272,12 +274,12 @@ public class buttonScript : MonoBehaviour {
 			
 		}
 		
-		// The yeti has no per-screen guard, so every tap with 100 or more coins charges again.
-		if(gameObject.tag == "yetiBuy")
+		if(gameObject.tag == "yetiBuy" && yb == false)
 		{
 			usedtobeCoins = PlayerPrefs.GetInt("coins");
 			if(usedtobeCoins >= 100)
 			{
+				yb = true;
 				audio.PlayOneShot(sound);
 				PlayerPrefs.SetInt("coins", (usedtobeCoins - 100));
 				print ("yetiBuy");
@@ -407,7 +409,8 @@ public class buttonScript : MonoBehaviour {
 		
 	/// <summary>
 	/// Runs as a coroutine, stepping the camera 0.02 every 0.02 s between y -5 and y 0, about 5 s
-	/// end to end. Each drag starts another loop, so repeated drags move it faster.
+	/// end to end. Each drag starts another loop, so repeated drags move it faster; a drag the
+	/// other way ends the loops before it.
 	/// </summary>
 	public System.Collections.IEnumerator On_Drag (Gesture gesture)
 	{
@@ -420,7 +423,8 @@ public class buttonScript : MonoBehaviour {
 			// An upward swipe scrolls the camera down; a downward swipe scrolls it back up.
 			if(swipeVector.y > 0)
 			{
-			while(MCamera.position.y > -5)
+			scrollDown = true;
+			while(MCamera.position.y > -5 && scrollDown == true)
 			{
 				float newPos = MCamera.position.y -.02f;
 				Vector3 pos = MCamera.position;
@@ -432,7 +436,8 @@ public class buttonScript : MonoBehaviour {
 			
 			if(swipeVector.y < 0)
 			{
-			while(MCamera.position.y < 0)
+			scrollDown = false;
+			while(MCamera.position.y < 0 && scrollDown == false)
 			{
 				
 				float newPos = MCamera.position.y +.02f;

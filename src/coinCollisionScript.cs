@@ -176,7 +176,7 @@ public class coinCollisionScript : MonoBehaviour {
 			hasShield = false;
 			Destroy(this.gameObject, 3.4f);
 		}
-		if(BestFallDownScript.alive == True){
+		if(BestFallDownScript.alive == True && notTouched == True){
 			this.renderer.enabled = true;
 		}
 	}

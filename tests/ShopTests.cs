@@ -20,7 +20,7 @@ public class ShopTests : Session
 	[InlineData("yetiBuy", 100)]
 	[InlineData("firstPoints", 12)]
 	[InlineData("secondPoints", 22)]
-	public void ABoostIsChargedOnceAndOnlyTheYetiSellsTwice(string boost, int price)
+	public void ABoostIsChargedOnce(string boost, int price)
 	{
 		PlayerPrefs.SetInt("coins", 2 * price);
 		Do("level 3", "wait 0.02", "tap " + boost);
@@ -31,7 +31,7 @@ public class ShopTests : Session
 		Assert.Equal(new[] { 5f, -1 }, new[] { button.Find("TextMesh1").localPosition.z, button.Find("TextMesh3").localPosition.z });
 		Assert.Contains("sound click", Said());
 		Do("tap " + boost);
-		Assert.Equal(boost == "yetiBuy" ? 0 : price, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(price, PlayerPrefs.GetInt("coins"));
 	}
 
 	[Fact]
