@@ -38,7 +38,6 @@ public class BestFallDownScript : MonoBehaviour {
 	public bool ncFirst = true;
 	
 	void Update () {
-		bool dildo = true;
 		if(alive){//main game
 			currentCoins = coinCollisionScript.coinCount;
 			PlayTime = Time.time - startTime; //start in seconds
@@ -97,7 +96,7 @@ public class BestFallDownScript : MonoBehaviour {
 		}
 			
 			// ft makes deadMenu start once per death; Restart sets it back to true.
-			if(ft == dildo){
+			if(ft){
 				ft = false;
 				StartCoroutine(deadMenu());
 			}

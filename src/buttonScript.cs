@@ -39,11 +39,9 @@ public class buttonScript : MonoBehaviour {
 	
 	public void On_SimpleTap (Gesture gesture)
 	{
-		bool mc = true;
-		
 		// Dynamite fires only while coinCollisionScript.dynoVisible is true, and clearing it first
 		// keeps a second tap from firing again.
-		if(gameObject.tag == "db" && coinCollisionScript.dynoVisible == mc)
+		if(gameObject.tag == "db" && coinCollisionScript.dynoVisible == true)
 		{
 			print(" dynomite dynomite made it here");
 			coinCollisionScript.dynoVisible = false;

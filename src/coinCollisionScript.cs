@@ -34,7 +34,6 @@ public class coinCollisionScript : MonoBehaviour {
 	public GameObject MCamera;
 	
 	public IEnumerator OnTriggerEnter(Collider collision){
-		bool True = true;
 		if(collision.gameObject.tag == "crystals"){
 		}
 		if(collision.gameObject.tag == "coins"){
@@ -53,7 +52,7 @@ public class coinCollisionScript : MonoBehaviour {
 				BestFallDownScript.coinPoints += 50;
 				Destroy(this.gameObject, 0.3f);
 			}
-			if(this.gameObject.tag == "shieldCoins" && BestFallDownScript.alive == True){
+			if(this.gameObject.tag == "shieldCoins" && BestFallDownScript.alive == true){
 				BestFallDownScript.coinPoints += 75;
 				hasShield = true;
 				this.renderer.enabled = false;
@@ -64,7 +63,7 @@ public class coinCollisionScript : MonoBehaviour {
 				gos[0].renderer.enabled = true;
 				Destroy(this.gameObject, 0.3f);
 			}
-			if(this.gameObject.tag == "dynoCoins"  && BestFallDownScript.alive == True){
+			if(this.gameObject.tag == "dynoCoins"  && BestFallDownScript.alive == true){
 				BestFallDownScript.coinPoints += 75;
 				sprite = (tk2dSprite) this.gameObject.GetComponent(typeof(tk2dSprite));
 				sprite.scale = new Vector3(0,0,0);
@@ -83,7 +82,7 @@ public class coinCollisionScript : MonoBehaviour {
 			if(this.gameObject.tag == "yetiMonster"){
 				// A shield absorbs one hit. It is cleared and its sprite hidden, and the run
 				// continues.
-				if(hasShield == True){
+				if(hasShield == true){
 				this.renderer.enabled = false;
 					this.audio.PlayOneShot(shieldDown);
 				hasShield = false;
@@ -107,7 +106,7 @@ public class coinCollisionScript : MonoBehaviour {
 				Instantiate(bombExplosion, new Vector3(transform.position.x, transform.position.y + 1, -2.0f), Quaternion.identity);
 				this.renderer.enabled = false;
 				this.audio.PlayOneShot(bombSound);
-				if(hasShield == True){
+				if(hasShield == true){
 					this.renderer.enabled = false;
 					this.audio.PlayOneShot(shieldDown);
 					hasShield = false;
@@ -140,11 +139,10 @@ public class coinCollisionScript : MonoBehaviour {
 	/// small at 4 s, even after it has gone off on contact.
 	/// </summary>
 	public IEnumerator destroyer () {
-		bool True = true;
 		if(this.gameObject.tag != "bombCoins"){
 		// notTouched is read after the wait, so a pickup during the 4 s cancels the expiry.
 		yield return new WaitForSeconds (4);
-			if(notTouched == True){
+			if(notTouched == true){
 				this.audio.PlayOneShot(bust);
 				Instantiate(poof, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
 					Destroy(this.gameObject, 0.3f);
@@ -163,7 +161,6 @@ public class coinCollisionScript : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool True = true;
 		if(this.gameObject.tag != "bombCoins" && this.gameObject.tag != "dynoCoins" && this.gameObject.tag != "yetiMonster"){
 			transform.Rotate(new Vector3(0, 0, -70) * Time.deltaTime);
 		}
@@ -176,7 +173,7 @@ public class coinCollisionScript : MonoBehaviour {
 			hasShield = false;
 			Destroy(this.gameObject, 3.4f);
 		}
-		if(BestFallDownScript.alive == True && notTouched == True){
+		if(BestFallDownScript.alive == true && notTouched == true){
 			this.renderer.enabled = true;
 		}
 	}

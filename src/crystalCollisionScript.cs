@@ -15,12 +15,11 @@ public class crystalCollisionScript : MonoBehaviour {
 	/// Crystals end the run on contact with "Player", unless a shield takes the hit.
 	/// </summary>
 	public void OnTriggerEnter(Collider collision){
-		bool True = true;
 		if(collision.gameObject.tag == "crystals"){
 			
 		}
 		if(collision.gameObject.tag == "Player"){
-			if(coinCollisionScript.hasShield == True){
+			if(coinCollisionScript.hasShield == true){
 				this.renderer.enabled = false;
 				this.audio.PlayOneShot(shieldDown);
 				coinCollisionScript.hasShield = false;
@@ -56,8 +55,7 @@ public class crystalCollisionScript : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool True = true;
-		if(BestFallDownScript.alive == True){
+		if(BestFallDownScript.alive == true){
 			dead = false;
 		}
 		// Any crystal still falling is disabled and removed once the run ends or the power-up

@@ -11,10 +11,8 @@ public class shieldScript : MonoBehaviour
     }
     public void Update()
     {
-
-        bool tempBool = true;
         // Emission follows the shared shield flag every frame, switching back off when it clears.
-        if (coinCollisionScript.hasShield == tempBool)
+        if (coinCollisionScript.hasShield == true)
             particleSystem.enableEmission = true;
 
         else
