@@ -96,8 +96,7 @@ public class coinCollisionScript : MonoBehaviour {
 					// The game-over sequence is started on the camera and then played here by
 					// moving the player.
 					MCamera.SendMessage("Ayeti");
-					var Ayeti = yetiIsHere();
-					StartCoroutine(Ayeti);
+					StartCoroutine(yetiIsHere());
 				}
 			}
 			if(this.gameObject.tag == "bombCoins"){
@@ -128,8 +127,7 @@ public class coinCollisionScript : MonoBehaviour {
 	}
 	
 	public void Start () {
-		var Destroyer = destroyer();
-		StartCoroutine(Destroyer);
+		StartCoroutine(destroyer());
 		GameObject[] gos;
         gos = GameObject.FindGameObjectsWithTag("MainCamera");
         MCamera = gos[0];
