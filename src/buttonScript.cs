@@ -131,16 +131,14 @@ public class buttonScript : MonoBehaviour {
 		if(gameObject.tag == "Play")
 		{
 			TapForTap.RemoveAdView();
-			int pj = 100;
 			// Setting loadHolder to y 100 and loadText to y 0 shows the loading overlay before the
 			// level switch blocks.
 			Vector3 lpos = this.loadHolder.position;
-			lpos.y = pj;
+			lpos.y = 100;
 			loadHolder.position = lpos;
 			
-			int pj1 = 0;
 			Vector3 lpos1 = this.loadText.position;
-			lpos1.y = pj1;
+			lpos1.y = 0;
 			loadText.position = lpos1;
 			
 			Application.LoadLevel(2);
@@ -206,15 +204,13 @@ public class buttonScript : MonoBehaviour {
 				
 					// Pushing TextMesh1 to z 5 and bringing TextMesh3 to z -1 swaps which label
 					// shows, marking the item as bought.
-					int s1z = 5;
 					Vector3 s1pos = 	transform.Find("TextMesh1").localPosition;
-					s1pos.z = s1z;
+					s1pos.z = 5;
 					transform.Find("TextMesh1").localPosition = s1pos;
 					
 					
-					int z = -1;
 					Vector3 pos = 	transform.Find("TextMesh3").localPosition;
-					pos.z = z;
+					pos.z = -1;
 					transform.Find("TextMesh3").localPosition = pos;
 					
 					cost = usedtobeCoins - 25;
@@ -246,15 +242,13 @@ public class buttonScript : MonoBehaviour {
 				
 
 				
-				int d1z = 5;
 					Vector3 d1pos = 	transform.Find("TextMesh1").localPosition;
-					d1pos.z = d1z;
+					d1pos.z = 5;
 					transform.Find("TextMesh1").localPosition = d1pos;
 					
 					
-					int z = -1;
 					Vector3 pos = 	transform.Find("TextMesh3").localPosition;
-					pos.z = z;
+					pos.z = -1;
 					transform.Find("TextMesh3").localPosition = pos;
 					
 					 
@@ -284,15 +278,13 @@ public class buttonScript : MonoBehaviour {
 				PlayerPrefs.SetInt("yetiBuy", 1);
 
 				
-				int y1z = 5;
 					Vector3 y1pos = 	transform.Find("TextMesh1").localPosition;
-					y1pos.z = y1z;
+					y1pos.z = 5;
 					transform.Find("TextMesh1").localPosition = y1pos;
 					
 					
-					int z = -1;
 					Vector3 pos = 	transform.Find("TextMesh3").localPosition;
-					pos.z = z;
+					pos.z = -1;
 					transform.Find("TextMesh3").localPosition = pos;
 					
 					
@@ -320,15 +312,13 @@ public class buttonScript : MonoBehaviour {
 				print ("fPoints");
 				PlayerPrefs.SetInt("firstPoints", 1);
 				
-				int f1z = 5;
 					Vector3 f1pos = 	transform.Find("TextMesh1").localPosition;
-					f1pos.z = f1z;
+					f1pos.z = 5;
 					transform.Find("TextMesh1").localPosition = f1pos;
 					
 					
-					int z = -1;
 					Vector3 pos = 	transform.Find("TextMesh3").localPosition;
-					pos.z = z;
+					pos.z = -1;
 					transform.Find("TextMesh3").localPosition = pos;
 					
 					cost = usedtobeCoins - 12;
@@ -355,15 +345,13 @@ public class buttonScript : MonoBehaviour {
 				print ("sPoints");
 				PlayerPrefs.SetInt("secondPoints", 1);
 				
-				int s2z = 5;
 					Vector3 s2pos = 	transform.Find("TextMesh1").localPosition;
-					s2pos.z = s2z;
+					s2pos.z = 5;
 					transform.Find("TextMesh1").localPosition = s2pos;
 					
 					
-					int z = -1;
 					Vector3 pos = 	transform.Find("TextMesh3").localPosition;
-					pos.z = z;
+					pos.z = -1;
 					transform.Find("TextMesh3").localPosition = pos;
 					
 					cost = usedtobeCoins - 22;
@@ -424,9 +412,8 @@ public class buttonScript : MonoBehaviour {
 			scrollDown = true;
 			while(MCamera.position.y > -5 && scrollDown == true)
 			{
-				float newPos = MCamera.position.y -.02f;
 				Vector3 pos = MCamera.position;
-				pos.y = newPos;
+				pos.y = MCamera.position.y -.02f;
 				MCamera.position = pos;
 				yield return new WaitForSeconds(.02f);
 			}
@@ -438,9 +425,8 @@ public class buttonScript : MonoBehaviour {
 			while(MCamera.position.y < 0 && scrollDown == false)
 			{
 				
-				float newPos = MCamera.position.y +.02f;
 				Vector3 pos = MCamera.position;
-				pos.y = newPos;
+				pos.y = MCamera.position.y +.02f;
 				MCamera.position = pos;
 				yield return new WaitForSeconds(.02f);
 			}
@@ -487,10 +473,9 @@ public class buttonScript : MonoBehaviour {
 	
 	public void offOptions()
 	{
-		int opos = 0;
 				Vector3 lpos = this.loadHolder.position;
 				
-				lpos.y = opos;
+				lpos.y = 0;
 				loadHolder.position = lpos;
 	}
 		

@@ -72,8 +72,7 @@ public class coinCollisionScript : MonoBehaviour {
 					// Raises the power-up button to y = 3.5 so it shows; the button's x and z stay
 					// as they were.
 					Vector3 pos = goBtn[0].transform.position;
-					float dynoButtonDic = 3.5f;
-					pos.y = dynoButtonDic;
+					pos.y = 3.5f;
 					goBtn[0].transform.position = pos;
 				dynoVisible = true;
 				this.audio.PlayOneShot(dynoUp);
@@ -190,29 +189,23 @@ public class coinCollisionScript : MonoBehaviour {
 		
 		this.audio.PlayOneShot(hurt);
 		this.audio.PlayOneShot(yetiSound);
-		float i = -2;
 		Vector3 pPos = p[0].transform.position;
-			pPos.z = i;
+			pPos.z = -2;
 			p[0].transform.position = pPos;
-		float q = -2;
 		Vector3 Pos = transform.position;
-			Pos.z = q;
+			Pos.z = -2;
 			transform.position = Pos;	
-		float k = transform.position.y + 1.0f;
 		Vector3 pos3 = transform.position;
-			pos3.y = k;
+			pos3.y = transform.position.y + 1.0f;
 			transform.position = pos3;
-		float yy = transform.position.y + 3.5f;
 		Vector3 pPos2 = p[0].transform.position;
-			pPos2.y = yy;
+			pPos2.y = transform.position.y + 3.5f;
 			p[0].transform.position = pPos2;
-		float t = transform.position.x;
 		Vector3 pos4 = p[0].transform.position;
-			pos4.x = t;
+			pos4.x = transform.position.x;
 			p[0].transform.position = pos4;
-		float yyy = -90;
 		Vector3 pos5 = p[0].transform.localEulerAngles;
-			pos5.z = yyy;
+			pos5.z = -90;
 			p[0].transform.localEulerAngles = pos5;
 		// Moves 0.2 per step every 0.01 s until x reaches 20, with the player kept at the same x.
 		// Starting from x = 0 this takes 100 steps.
@@ -222,16 +215,14 @@ public class coinCollisionScript : MonoBehaviour {
 			Vector3 pos2 = transform.position;
 			pos2.x = x1;
 			transform.position = pos2;
-			float s = transform.position.x;
 			Vector3 pos6 = p[0].transform.position;
-			pos6.x = s;
+			pos6.x = transform.position.x;
 			p[0].transform.position = pos6;
 			yield return new WaitForSeconds (0.01f);
 			}
 			// Parks the player at y = 15 once it has been carried away.
-			float u = 15;
 			Vector3 pPos3 = p[0].transform.position;
-				pPos3.y = u;
+				pPos3.y = 15;
 				p[0].transform.position = pPos3;
 		Destroy(this.gameObject, 0.1f);
 	}

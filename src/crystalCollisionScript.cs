@@ -41,9 +41,8 @@ public class crystalCollisionScript : MonoBehaviour {
 				BestFallDownScript.alive = false;
 				// Hides the player and moves it to y = 15 after the splat is spawned at its old
 				// position.
-				float u = 15;
 				Vector3 pPos3 = go1.transform.position;
-					pPos3.y = u;
+					pPos3.y = 15;
 					go1.transform.position = pPos3;
 				print("youlose");
 				Destroy(this.gameObject, 2.0f);

@@ -21,13 +21,11 @@ public class penguinMenuScript : MonoBehaviour
 	public virtual void  Start()
 	{
 		int score;
-		int loadpos = -100;
 		Vector3 temp = loadText.position;
-		temp.y = loadpos;
+		temp.y = -100;
 		loadText.position = temp;
-		int loadposInt = 0;
 		Vector3 loadTemp = loadHolder.position;
-		loadTemp.y = loadposInt;
+		loadTemp.y = 0;
 		loadHolder.position = loadTemp;
 		// A missing "coins" key reads as 0.
 		score = PlayerPrefs.GetInt("coins");
@@ -47,9 +45,8 @@ public class penguinMenuScript : MonoBehaviour
 		// overshoot by one frame's step: speed 2 at 0.02 s per frame gives up to 0.04.
 		if (penguin.position.x < 8 && goingRight)
 		{
-			float posdelta = penguin.position.x + (speed * Time.deltaTime);
 			Vector3 temp = penguin.position;
-			temp.x = posdelta;
+			temp.x = penguin.position.x + (speed * Time.deltaTime);
 			penguin.position = temp;
 		}
 		if (penguin.position.x > 8)
@@ -58,9 +55,8 @@ public class penguinMenuScript : MonoBehaviour
 		}
 		if (penguin.position.x > 4 && goingRight == false)
 		{
-			float posdelta2 = penguin.position.x + (-speed * Time.deltaTime);
 			Vector3 temp2 = penguin.position;
-			temp2.x = posdelta2;
+			temp2.x = penguin.position.x + (-speed * Time.deltaTime);
 			penguin.position = temp2;
 		}
 		if (penguin.position.x < 4)
@@ -73,27 +69,22 @@ public class penguinMenuScript : MonoBehaviour
 	{
 		// WaitForSeconds uses scaled time; the buttons land 1.5 s after Start.
 		yield return new WaitForSeconds(0.5f);
-		float titlePos = 3;
 		Vector3 temp = title.position;
-		temp.y = titlePos;
+		temp.y = 3;
 		title.position = temp;
 		audio.PlayOneShot(bam);
 		yield return new WaitForSeconds(1);
-		float b1Pos = 0.75f;
 		Vector3 temp3 = b1.position;
-		temp3.y = b1Pos;
+		temp3.y = 0.75f;
 		b1.position = temp3;
-		float csPos = -2.75f;
 		Vector3 temp4 = cs.position;
-		temp4.y = csPos;
+		temp4.y = -2.75f;
 		cs.position = temp4;
-		float b2Pos = -4.5f;
 		Vector3 temp5 = b2.position;
-		temp5.y = b2Pos;
+		temp5.y = -4.5f;
 		b2.position = temp5;
-		int gamebtnPos =  - 1;
 		Vector3 temp6 = moreGamesbtn.position;
-		temp6.y = gamebtnPos;
+		temp6.y = -1;
 		moreGamesbtn.position = temp6;
 		audio.PlayOneShot(bam);
 	}
