@@ -398,7 +398,7 @@ public class buttonScript : MonoBehaviour {
 	/// end to end. Each drag starts another loop, so repeated drags move it faster; a drag the
 	/// other way ends the loops before it.
 	/// </summary>
-	public System.Collections.IEnumerator On_Drag (Gesture gesture)
+	public IEnumerator On_Drag (Gesture gesture)
 	{
 		if (Application.loadedLevel == 3)
 		{
