@@ -211,9 +211,8 @@ public class coinCollisionScript : MonoBehaviour {
 		// Starting from x = 0 this takes 100 steps.
 		while(transform.position.x < 20)
 			{ 
-			float x1 = transform.position.x + 0.2f;
 			Vector3 pos2 = transform.position;
-			pos2.x = x1;
+			pos2.x = transform.position.x + 0.2f;
 			transform.position = pos2;
 			Vector3 pos6 = p[0].transform.position;
 			pos6.x = transform.position.x;
